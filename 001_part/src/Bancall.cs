@@ -1,0 +1,19 @@
+using UnityEngine;
+using GoogleMobileAds.Api;
+
+public class Bancall : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		// A top-left banner is requested on every Start. The view is not stored, so it is never
+		// destroyed here.
+		BannerView bannerView = new BannerView("YOUR_ADMOB_BANNER_ID", AdSize.Banner, AdPosition.TopLeft);
+		AdRequest request = new AdRequest.Builder().Build();
+		bannerView.LoadAd(request);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TrainManager : MonoBehaviour
+{
+
+    Scrollbar _Scrol;
+    Scrollbar _Scrol1;
+    AudioSource _Canvas;
+
+    // Use this for initialization
+    void Start()
+    {
+
+        // The train starts stopped on each load, whatever the slider shows.
+        PlayerPrefs.SetFloat("Trainspeed", 0f);
+        _Scrol = GameObject.Find("Scrollbar").GetComponent<Scrollbar>();
+        _Scrol1 = GameObject.Find("Scrollbar (1)").GetComponent<Scrollbar>();
+        _Canvas = GameObject.Find("Canvas").GetComponent<AudioSource>();
+
+    }
+
+
+    public void _Scroller_Value_Change()
+    {
+        // Slider 0..1 maps to speed 0..26 and pitch 0..1.5. A half slider gives speed 13 and pitch
+        // 0.75.
+        PlayerPrefs.SetFloat("Trainspeed", _Scrol.GetComponent<Scrollbar>().value * 26);
+        _Canvas.pitch = _Scrol.GetComponent<Scrollbar>().value * 1.5f;
+
+    }
+
+    public void _Scrol_Cam_Value_Change()
+    {
+        // Camera angle 0..360 degrees.
+        PlayerPrefs.SetFloat("side", _Scrol1.GetComponent<Scrollbar>().value * 360);
+
+
+    }
+}
