@@ -59,6 +59,7 @@ public class GameManager : MonoBehaviour {
 	/// Set_s the drop_ stop.
 	/// </summary>
 	public void Set_Drop_Stop(){
+		_Drop_Stops.SetActive (true);
 	}
 
 	/// <summary>

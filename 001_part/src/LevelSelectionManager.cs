@@ -53,7 +53,7 @@ public class LevelSelectionManager : MonoBehaviour {
 		// Matching is by substring and the last match wins, e.g. "Episode12" matches 1, 2 and 12,
 		// so the result is 12. Child 0 is never tested, so CurrentEpisode is left unchanged for a
 		// name that matches no k.
-		for (int k = 1; k < _Episode_Container.transform.childCount; k++) {
+		for (int k = 1; k <= _Episode_Container.transform.childCount; k++) {
 			if (Episode_Name.Contains (k.ToString ()))
 				PlayerPrefs.SetInt ("CurrentEpisode", k);
 		}
