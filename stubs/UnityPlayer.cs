@@ -136,7 +136,7 @@ namespace UnityEngine
 
         /// <summary>Calls the script's method of that name, if it has one. Like Unity, an exception is
         /// logged and the frame goes on.</summary>
-        public static object Send(MonoBehaviour script, string message, params object[] arguments)
+        internal static object Send(MonoBehaviour script, string message, params object[] arguments)
         {
             try { return Method(script.GetType(), message, arguments.Length)?.Invoke(script, arguments); }
             catch (TargetInvocationException e) { Console.WriteLine("Exception: " + e.InnerException); return null; }
