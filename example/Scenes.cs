@@ -71,7 +71,6 @@ public static class Scenes
         garage._Container = Obj("Vehicles");
         for (int i = 0; i < Vehicles; i++)
             Obj("AutoMobile" + i, garage._Container, i == 0);
-        garage._Specs = Obj("Specs");
     }
 
     static void EpisodeSelection()

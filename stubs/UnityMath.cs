@@ -11,7 +11,6 @@ namespace UnityEngine
         internal Vector3(N.Vector3 v) : this(v.X, v.Y, v.Z) { }
         internal N.Vector3 Num => new N.Vector3(x, y, z);
 
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public float magnitude => Num.Length();
@@ -21,7 +20,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
