@@ -114,7 +114,6 @@ public static class Scenes
             lanes._Set_Pos = new Vector3(0, 0, 200 * p);
         }
         GameObject train = Obj("Train");
-        train.AddComponent<Rigidbody>();
         train.AddComponent<BoxCollider>();
         train.AddComponent<AudioSource>();
         train.AddComponent<PathFollower>();
