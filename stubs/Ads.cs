@@ -1,6 +1,6 @@
 // Stand-in for the ad services: the Google Mobile Ads SDK, Chartboost and Unity Ads. No network is
-// reached: each request and cache call is printed, no ad is ever ready unless a test's own call sets
-// ReadyForTest, and showing one prints it.
+// reached: each request, cache call and release is printed, no ad is ever ready unless a test's own
+// call sets ReadyForTest, and showing one prints it.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -26,6 +26,7 @@ namespace GoogleMobileAds.Api
         readonly AdPosition position;
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { id = adUnitId; this.position = position; }
         public void LoadAd(AdRequest request) => Console.WriteLine($"AdMob: banner {id} requested at {position}");
+        public void Destroy() => Console.WriteLine($"AdMob: banner {id} destroyed");
     }
 
     public class InterstitialAd
@@ -37,6 +38,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { requested = true; Console.WriteLine($"AdMob: interstitial {id} requested"); }
         public bool IsLoaded() => requested && ReadyForTest;
         public void Show() => Console.WriteLine($"AdMob: interstitial {id} shown");
+        public void Destroy() => Console.WriteLine($"AdMob: interstitial {id} destroyed");
     }
 }
 

@@ -263,7 +263,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float smoothDeltaTime { get; internal set; }
         public static float time { get; internal set; }
     }
 

@@ -58,10 +58,13 @@ namespace UnityEngine
 
         public static void Register(string scene, Action build) => builders[scene] = build;
 
-        /// <summary>Replaces the loaded scene by the named one, then wakes and starts its active scripts,
-        /// so that a player's first input finds them ready, as in Unity.</summary>
+        /// <summary>Replaces the loaded scene by the named one, telling the old one's awoken scripts
+        /// OnDestroy, then wakes and starts its active scripts, so that a player's first input finds
+        /// them ready, as in Unity.</summary>
         public static void Load(string scene)
         {
+            foreach (MonoBehaviour b in Scripts(roots.ToList().SelectMany(All)).Where(b => b.awoken))
+                Send(b, "OnDestroy");
             roots.ForEach(g => g.root = false);
             roots.Clear();
             routines.Clear();
@@ -91,6 +94,8 @@ namespace UnityEngine
         /// <summary>g and what lies under it, leaving out inactive objects and all under them.</summary>
         internal static IEnumerable<GameObject> Tree(GameObject g) =>
             g.activeSelf ? new[] { g }.Concat(g.transform.children.ToList().SelectMany(c => Tree(c.gameObject))) : Enumerable.Empty<GameObject>();
+
+        static IEnumerable<GameObject> All(GameObject g) => new[] { g }.Concat(g.transform.children.ToList().SelectMany(c => All(c.gameObject)));
 
         /// <summary>The loaded scene's active objects, in the order the scene holds them.</summary>
         public static IEnumerable<GameObject> Objects => roots.ToList().SelectMany(Tree);
@@ -147,7 +152,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            Time.deltaTime = Time.smoothDeltaTime = Time.timeScale / 60f;
+            Time.deltaTime = Time.timeScale / 60f;
             clock += Time.timeScale / 60.0;
             Time.time = (float)clock;
             StartAll();

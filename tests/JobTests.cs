@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -102,7 +103,8 @@ public class JobTests : Play
         Assert.Equal(6.4f, new Vector3(camera.x - car.x, 0, camera.z - car.z).magnitude, 2);
         Assert.True(camera.z < car.z);
         Do("slide \"Scrollbar (1)\" 0.25", "frames 300");
-        Assert.True(Find("Main Camera").transform.position.z > car.z);
+        camera = Find("Main Camera").transform.position;
+        Assert.Equal(-20 + 90, MathF.Atan2(car.x - camera.x, car.z - camera.z) * 180 / MathF.PI, 1);
         Find<Rigidbody>("Body").velocity = new Vector3(0, 0, 20);
         Do("frames 1");
         Assert.Equal(70, Find<Camera>("Main Camera").fieldOfView, 3);

@@ -39,4 +39,8 @@ public class BoostCalling : MonoBehaviour {
 			}
 		}
 	}
+
+	void OnDestroy(){
+		interstitial.Destroy ();
+	}
 }

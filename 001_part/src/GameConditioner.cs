@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -41,9 +42,9 @@ public class GameConditioner : MonoBehaviour
         if(col.tag == "PZone")
         {
             // Leaving the current episode's station with nothing aboard completes the mission.
-            // Leaving any station with a passenger aboard crashes. The episode match is a
-            // substring test on the number's digits.
-            if (col.transform.parent.name.Contains(PlayerPrefs.GetInt("CurrentEpisode").ToString()) && PlayerPrefs.GetInt("PassengerState") == 0)
+            // Leaving any station with a passenger aboard crashes. The station's name must hold the
+            // episode's number as a whole number, so "Station12" is not episode 1's.
+            if (Regex.IsMatch(col.transform.parent.name, "(?<!\\d)" + PlayerPrefs.GetInt("CurrentEpisode") + "(?!\\d)") && PlayerPrefs.GetInt("PassengerState") == 0)
             {
                 PlayerPrefs.SetString("GameOver", "MissionCompleted");
                 SceneManager.LoadScene("GameOver");

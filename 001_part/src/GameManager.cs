@@ -55,6 +55,10 @@ public class GameManager : MonoBehaviour {
 		interstitial.LoadAd(request);
 	}
 
+	void OnDestroy(){
+		interstitial.Destroy ();
+	}
+
 	/// <summary>
 	/// Set_s the drop_ stop.
 	/// </summary>

@@ -101,6 +101,9 @@ public class GameOver : MonoBehaviour {
 			PlayerPrefs.SetInt ("unityAd", 0);
 		}
 	}
+	void OnDestroy(){
+		interstitial.Destroy ();
+	}
 	public void Menu(){
 		Loading.SetActive(true);
 		StartCoroutine ("Load_Menu");

@@ -87,9 +87,12 @@ public class Garage_Manager : MonoBehaviour {
 		Bought_Or_Not_Check ();
 	}
 
+	void OnDestroy(){
+		interstitial.Destroy ();
+	}
+
 	/// <summary>
-	/// Rewards 500 coins whether or not an ad was actually shown. The total label is not refreshed
-	/// here.
+	/// Rewards 500 coins whether or not an ad was actually shown, and shows the new total.
 	/// </summary>
 	public void WatchThis(){
 		adBool = true;
@@ -106,6 +109,7 @@ public class Garage_Manager : MonoBehaviour {
 			}
 		}
 		PlayerPrefs.SetInt("TotalEarning",PlayerPrefs.GetInt("TotalEarning") + 500); 
+		_TotalEarning.text = PlayerPrefs.GetInt("TotalEarning").ToString();
 
 	}
 

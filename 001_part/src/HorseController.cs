@@ -13,6 +13,7 @@ public class HorseController : MonoBehaviour
 
     GameObject score;
     public GameObject _Exp;
+    bool _Completed;
     // Use this for initialization
     void Start()
     {
@@ -96,9 +97,10 @@ public class HorseController : MonoBehaviour
             Instantiate(_Exp, col.contacts[0].point, Quaternion.identity);
 
             // The target grows 500 per episode. Episode 0 needs 500 points (five enemies), and
-            // episode 2 needs 1500.
-            if (PlayerPrefs.GetInt("Earning") >= (PlayerPrefs.GetInt("CurrentEpisode") + 1) * 500)
+            // episode 2 needs 1500. GameOver loads once, however many enemies follow.
+            if (!_Completed && PlayerPrefs.GetInt("Earning") >= (PlayerPrefs.GetInt("CurrentEpisode") + 1) * 500)
             {
+                _Completed = true;
                 PlayerPrefs.SetString("GameOver", "MissionCompleted");
                 StartCoroutine("Load_GameOver");
             }

@@ -16,8 +16,7 @@ public class MenuManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// adBool is never cleared in this class, so a loaded interstitial gets Show called on
-		// every frame.
+		// adBool is cleared once the interstitial is shown, so it shows once per menu visit.
 		adBool = true;
 
 		interstitial = new InterstitialAd("YOUR_ADMOB_INTERSTITIAL_ID");
@@ -34,8 +33,13 @@ public class MenuManager : MonoBehaviour {
 		if (adBool) {
 			if (interstitial.IsLoaded ()) {
 				interstitial.Show ();
+				adBool = false;
 			}
 		}
+	}
+
+	void OnDestroy(){
+		interstitial.Destroy ();
 	}
 
 	public void Play_Button(){

@@ -166,7 +166,7 @@ public class PathFollower : MonoBehaviour
         {
             // Speed is read each step so slider changes apply at once.
             speed = PlayerPrefs.GetFloat("Trainspeed");
-            transform.Translate(0, 0, speed * Time.smoothDeltaTime);
+            transform.Translate(0, 0, speed * Time.deltaTime);
 
             rotation = Quaternion.LookRotation(temp - transform.position);
             // Slerp clamps t to 1, so the train snaps to face the target every step.

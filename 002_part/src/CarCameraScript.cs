@@ -62,8 +62,8 @@ public class CarCameraScript : MonoBehaviour
         if (PlayerPrefs.GetInt("finish") == 0)
         {
             
-            // side is added here and again in FixedUpdate; at -360 each it shifts by whole turns,
-            // and LerpAngle takes the short way, so the view does not spin.
+            // The slider's side is added here, to either target; LerpAngle takes the short way, so
+            // the view does not spin.
             var wantedRotationAngle = rotationVector.y + side;
             var wantedHeight = car.position.y + height;
 
@@ -94,7 +94,7 @@ public class CarCameraScript : MonoBehaviour
         if (localVelocity.z < -0.5f && rotate)
             rotationVector.y = car.eulerAngles.y + 180;
         else
-            rotationVector.y = car.eulerAngles.y + Mathf.Clamp(Time.time, -30, -20) + side;
+            rotationVector.y = car.eulerAngles.y + Mathf.Clamp(Time.time, -30, -20);
 
         var acc = car.GetComponent<Rigidbody>().velocity.magnitude;
         // At 20 m/s, 60 + 20 × 0.5 gives a 70° view.
