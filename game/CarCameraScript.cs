@@ -47,7 +47,7 @@ public class CarCameraScript : MonoBehaviour
         _Station.GetChild(PlayerPrefs.GetInt("CurrentEpisode") - 1).gameObject.SetActive(true);
         playerCar[PlayerPrefs.GetInt("Auto")].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("side", -360);
-        car = playerCar[PlayerPrefs.GetInt("Auto")].transform.GetChild(0).transform;
+        car = playerCar[PlayerPrefs.GetInt("Auto")].GetChild(0);
         PlayerPrefs.SetInt("startCounting", 0);
     }
 

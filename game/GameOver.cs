@@ -61,7 +61,7 @@ public class GameOver : MonoBehaviour {
 			// and the count stops at 20. Replaying an older episode unlocks nothing.
 			if (PlayerPrefs.GetInt ("UnlockedEpisodes") == PlayerPrefs.GetInt ("CurrentEpisode") && PlayerPrefs.GetInt ("UnlockedEpisodes") < 20) {
 				PlayerPrefs.SetInt ("UnlockedEpisodes", PlayerPrefs.GetInt ("UnlockedEpisodes") + 1);
-				Next.GetComponent<UnityEngine.UI.Button> ().interactable = true;
+				Next.interactable = true;
 			}
 		} else if (PlayerPrefs.GetString ("GameOver") == "Crashed") {
 			adBool = true;
@@ -83,7 +83,7 @@ public class GameOver : MonoBehaviour {
 
 		// This enables Next whenever a later episode is already unlocked, including after a crash.
 		if (PlayerPrefs.GetInt ("UnlockedEpisodes") > PlayerPrefs.GetInt ("CurrentEpisode"))
-			Next.GetComponent<UnityEngine.UI.Button> ().interactable = true;
+			Next.interactable = true;
 		//-------------PlayerPrefs Set--------------
 
 

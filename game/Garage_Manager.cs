@@ -78,8 +78,8 @@ public class Garage_Manager : MonoBehaviour {
 
 			// k starts at 1, so the first vehicle keeps a cost of 0.
 			for (int k = 1; k < _Container.transform.childCount; k++) {
-				PlayerPrefs.SetInt("Cost"+_Container.transform.GetChild(k).name.ToString(),PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(k).name.ToString()) + 10000);
-				Debug.Log(PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(k).name.ToString()));
+				PlayerPrefs.SetInt("Cost"+_Container.transform.GetChild(k).name,PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(k).name) + 10000);
+				Debug.Log(PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(k).name));
 			}
 		}
 
@@ -171,8 +171,8 @@ public class Garage_Manager : MonoBehaviour {
 	public void Bought_Or_Not_Check(){
 		// The ownership key is the child's name followed by its index, e.g. "Car" at index 2 gives
 		// "Car2". Renaming or reordering the children loses the purchases.
-		_Curent_Auto_Price .text = PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(index).name.ToString()).ToString();
-		if (PlayerPrefs.GetInt (_Container.transform.GetChild (index).name.ToString() + index.ToString ()) == 1) {
+		_Curent_Auto_Price .text = PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(index).name).ToString();
+		if (PlayerPrefs.GetInt (_Container.transform.GetChild (index).name + index.ToString ()) == 1) {
 			_Next.GetComponent<UnityEngine.UI.Button> ().interactable = true;
 			this._Buy.SetActive (false);
 			_Curent_Auto_Price .text = "0";
@@ -189,10 +189,10 @@ public class Garage_Manager : MonoBehaviour {
 	public void _Buy_Auto(){
 		// A purchase needs TotalEarning >= cost. If there are not enough coins, nothing happens
 		// and no message is shown.
-		if (PlayerPrefs.GetInt ("TotalEarning") >= PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(index).name.ToString())) {
-			PlayerPrefs.SetInt("TotalEarning",PlayerPrefs.GetInt("TotalEarning") - PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(index).name.ToString()));
+		if (PlayerPrefs.GetInt ("TotalEarning") >= PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(index).name)) {
+			PlayerPrefs.SetInt("TotalEarning",PlayerPrefs.GetInt("TotalEarning") - PlayerPrefs.GetInt("Cost"+_Container.transform.GetChild(index).name));
 			_TotalEarning.text = PlayerPrefs.GetInt("TotalEarning").ToString ();
-			_TotalEarning.transform.GetComponent<Animation> ().CrossFade ("Blinko");
+			_TotalEarning.GetComponent<Animation> ().CrossFade ("Blinko");
 			// Sets the same name+index key that Bought_Or_Not_Check reads.
 			PlayerPrefs.SetInt (_Container.transform.GetChild (index).name.ToString () + index.ToString (), 1);
 			_Buy.SetActive (false);

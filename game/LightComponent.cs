@@ -13,7 +13,7 @@ public class LightComponent : ExploderComponent
     IEnumerator lightUp(Exploder exploder)
     {
         // Instantiate prefab
-        Light light = (Light)Instantiate(lightning, transform.position, transform.rotation);
+        Light light = Instantiate(lightning, transform.position, transform.rotation);
         // Parented so the light follows the exploding object.
         light.transform.parent = transform;
         light.range = radius;

@@ -11,7 +11,7 @@ public class LimitOut : MonoBehaviour {
 	/// Only the vehicle's "Underside" collider ends the run, which counts as a crash.
 	/// </summary>
 	void OnTriggerEnter(Collider col){
-		if (col.GetComponent<Collider> ().tag == "Underside") {
+		if (col.tag == "Underside") {
 			PlayerPrefs.SetString ("GameOver", "Crashed");
 			SceneManager.LoadScene ("GameOver");
 		}

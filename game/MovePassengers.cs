@@ -16,8 +16,8 @@ public class MovePassengers : MonoBehaviour {
             for (int a = 0; a < transform.childCount; a++)
             {
                 // Each child's first child must carry an Animation with "walk" and "idle1" clips.
-                transform.GetChild(a).GetChild(0).gameObject.transform.GetComponent<Animation>().CrossFade("walk");
-                transform.GetChild(a).transform.Translate(Vector3.forward * Time.deltaTime * 0.5f);
+                transform.GetChild(a).GetChild(0).GetComponent<Animation>().CrossFade("walk");
+                transform.GetChild(a).Translate(Vector3.forward * Time.deltaTime * 0.5f);
             }
             
         }
@@ -25,7 +25,7 @@ public class MovePassengers : MonoBehaviour {
         {
             for (int a = 0; a < transform.childCount; a++)
             {
-                transform.GetChild(a).GetChild(0).gameObject.transform.GetComponent<Animation>().CrossFade("idle1");
+                transform.GetChild(a).GetChild(0).GetComponent<Animation>().CrossFade("idle1");
             }
         }
 	}

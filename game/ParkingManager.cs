@@ -19,7 +19,7 @@ public class ParkingManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		j = 1;
-		target = this.transform.parent.GetChild(0).transform;
+		target = this.transform.parent.GetChild(0);
 	}
 	
 	// Update is called once per frame
@@ -27,20 +27,20 @@ public class ParkingManager : MonoBehaviour {
 		if (_Move_People) {
 			for (int k = 1; k <= 4; k++) {
 				if (transform.parent.GetChild (k).gameObject.activeInHierarchy) {
-					transform.parent.GetChild (k).transform.GetComponent<Animation> ().CrossFade ("walk");
-					transform.parent.GetChild (k).transform.LookAt (target);
-					transform.parent.GetChild (k).transform.Translate (Vector3.forward * Time.deltaTime);
+					transform.parent.GetChild (k).GetComponent<Animation> ().CrossFade ("walk");
+					transform.parent.GetChild (k).LookAt (target);
+					transform.parent.GetChild (k).Translate (Vector3.forward * Time.deltaTime);
 				}
 			}
 		}else{
 			for (int k = 1; k <= 4; k++) {
-				transform.parent.GetChild (k).transform.GetComponent<Animation> ().CrossFade ("idle1");
+				transform.parent.GetChild (k).GetComponent<Animation> ().CrossFade ("idle1");
 			}
 		}
 	}
 
 	void OnTriggerEnter(Collider col){
-		if (col.GetComponent<Collider> ().tag == "Underside") {
+		if (col.tag == "Underside") {
 			// Disabling the trigger stops a stop from firing twice.
 			transform.GetComponent<BoxCollider> ().enabled = false;
 			
@@ -57,7 +57,7 @@ public class ParkingManager : MonoBehaviour {
 				StartCoroutine ("SetPeople");
 
 			} else if (transform.name == "Parking") {
-				FindObjectOfType<GameManager> ().GetComponent<GameManager> ().Set_Drop_Stop ();
+				FindObjectOfType<GameManager> ().Set_Drop_Stop ();
 				for (int k = 0; k < transform.childCount; k++) {
 					transform.GetChild (k).gameObject.SetActive (false);
 				}

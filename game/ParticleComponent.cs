@@ -14,7 +14,7 @@ public class ParticleComponent : ExploderComponent
     public override void onExplosionStarted(Exploder exploder)
     {
         // Instantiate the prefab
-        GameObject effects = (GameObject)Instantiate(explosionEffectsContainer, transform.position, Quaternion.identity);
+        GameObject effects = Instantiate(explosionEffectsContainer, transform.position, Quaternion.identity);
 
         // Find all particles in the prefab
         ParticleSystem[] particles = effects.GetComponentsInChildren<ParticleSystem>();

@@ -9,7 +9,7 @@ public class ReverseNormals : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		MeshFilter filter = GetComponent(typeof (MeshFilter)) as MeshFilter;
+		MeshFilter filter = GetComponent<MeshFilter>();
 		if (filter != null)
 		{
 			Mesh mesh = filter.mesh;

@@ -25,15 +25,15 @@ public class TrainManager : MonoBehaviour
     {
         // Slider 0..1 maps to speed 0..26 and pitch 0..1.5. A half slider gives speed 13 and pitch
         // 0.75.
-        PlayerPrefs.SetFloat("Trainspeed", _Scrol.GetComponent<Scrollbar>().value * 26);
-        _Canvas.pitch = _Scrol.GetComponent<Scrollbar>().value * 1.5f;
+        PlayerPrefs.SetFloat("Trainspeed", _Scrol.value * 26);
+        _Canvas.pitch = _Scrol.value * 1.5f;
 
     }
 
     public void _Scrol_Cam_Value_Change()
     {
         // Camera angle 0..360 degrees.
-        PlayerPrefs.SetFloat("side", _Scrol1.GetComponent<Scrollbar>().value * 360);
+        PlayerPrefs.SetFloat("side", _Scrol1.value * 360);
 
 
     }

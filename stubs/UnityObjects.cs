@@ -69,7 +69,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T[] GetComponentsInChildren<T>() => Engine.Tree(this).SelectMany(g => g.components).OfType<T>().ToArray();
 
@@ -84,7 +83,6 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         internal Component Clone() => (Component)MemberwiseClone();
     }
