@@ -74,10 +74,10 @@ public class FollowVertMid : MonoBehaviour {
 
                 // The left point is the segment midpoint, and the right point lies 0.75 along it.
                 // Vertices at z=0 and z=4 give left z=2 and right z=3.
-                tmpe = new Vector3((count1[_Current_Way_P + 1] - count1[_Current_Way_P]).x / 2, (count1[_Current_Way_P + 1] - count1[_Current_Way_P]).y / 2, (count1[_Current_Way_P + 1] - count1[_Current_Way_P]).z / 2);
+                tmpe = (count1[_Current_Way_P + 1] - count1[_Current_Way_P]) / 2;
                    _WpointsLeft[_wpStore] = count1[_Current_Way_P] + tmpe + _Set_Pos;
 
-                tmpe = new Vector3((count1[_Current_Way_P + 1] - count1[_Current_Way_P]).x * 2.25f/3, (count1[_Current_Way_P + 1] - count1[_Current_Way_P]).y * 2.25f/3, (count1[_Current_Way_P + 1] - count1[_Current_Way_P]).z * 2.25f/3);
+                tmpe = (count1[_Current_Way_P + 1] - count1[_Current_Way_P]) * 2.25f/3;
                   _WpointsRight[_wpStore] = count1[_Current_Way_P] + tmpe + _Set_Pos;
                 
 

@@ -63,7 +63,7 @@ public class GameConditioner : MonoBehaviour
             // stop can be served again.
             for (int a = 0; a < col.transform.parent.GetChild(0).childCount; a++)
             {
-                col.transform.parent.GetChild(0).GetChild(a).localPosition = new Vector3(0, 0, 0);
+                col.transform.parent.GetChild(0).GetChild(a).localPosition = Vector3.zero;
                 col.transform.parent.GetChild(0).GetChild(a).gameObject.SetActive(true);
             }
 

@@ -24,7 +24,7 @@ public class HorseController : MonoBehaviour
         score.GetComponent<Text>().text = PlayerPrefs.GetInt("Earning").ToString();
         // The centre of mass sits one unit below the pivot, so collisions are less likely to tip
         // the body over.
-        GetComponent<Rigidbody>().centerOfMass = new Vector3(0, -1, 0);
+        GetComponent<Rigidbody>().centerOfMass = Vector3.down;
         GetComponent<Animation>().CrossFade("Allosaurus_Idle");
 
     }

@@ -11,6 +11,7 @@ namespace UnityEngine
         internal Vector3(N.Vector3 v) : this(v.X, v.Y, v.Z) { }
         internal N.Vector3 Num => new N.Vector3(x, y, z);
 
+        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public float magnitude => Num.Length();
