@@ -96,8 +96,8 @@ public class CarCameraScript : MonoBehaviour
         else
             rotationVector.y = car.eulerAngles.y + Mathf.Clamp(Time.time, -30, -20);
 
-        var acc = car.GetComponent<Rigidbody>().velocity.magnitude;
+        var speed = car.GetComponent<Rigidbody>().velocity.magnitude;
         // At 20 m/s, 60 + 20 × 0.5 gives a 70° view.
-        GetComponent<Camera>().fieldOfView = DefaultFOV + acc * zoomRacio + PlayerPrefs.GetFloat("zoom");
+        GetComponent<Camera>().fieldOfView = DefaultFOV + speed * zoomRacio + PlayerPrefs.GetFloat("zoom");
     }
 }

@@ -28,7 +28,7 @@ public class FollowVertMid : MonoBehaviour {
     Quaternion rotation;
     public GameObject wp;
 
-    Vector3 tmpe;
+    Vector3 offset;
     public Vector3 switch_Path_L_R;
 
 
@@ -74,11 +74,11 @@ public class FollowVertMid : MonoBehaviour {
 
                 // The left point is the segment midpoint, and the right point lies 0.75 along it.
                 // Vertices at z=0 and z=4 give left z=2 and right z=3.
-                tmpe = (count1[_Current_Way_P + 1] - count1[_Current_Way_P]) / 2;
-                   _WpointsLeft[_wpStore] = count1[_Current_Way_P] + tmpe + _Set_Pos;
+                offset = (count1[_Current_Way_P + 1] - count1[_Current_Way_P]) / 2;
+                   _WpointsLeft[_wpStore] = count1[_Current_Way_P] + offset + _Set_Pos;
 
-                tmpe = (count1[_Current_Way_P + 1] - count1[_Current_Way_P]) * 2.25f/3;
-                  _WpointsRight[_wpStore] = count1[_Current_Way_P] + tmpe + _Set_Pos;
+                offset = (count1[_Current_Way_P + 1] - count1[_Current_Way_P]) * 2.25f/3;
+                  _WpointsRight[_wpStore] = count1[_Current_Way_P] + offset + _Set_Pos;
                 
 
                 _wpStore++;

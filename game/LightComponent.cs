@@ -18,14 +18,14 @@ public class LightComponent : ExploderComponent
         light.transform.parent = transform;
         light.range = radius;
 
-        float startIntencity = light.intensity;
+        float startIntensity = light.intensity;
         float startTime = Time.time;
         // Intensity falls linearly from the prefab's value to zero. With explodeDuration 2, it is
         // at half after 1 second.
         while (exploder.explodeDuration > Time.time - startTime)
         {
             // Update the intensity
-            light.intensity = Mathf.Lerp(startIntencity, 0, (Time.time - startTime) / exploder.explodeDuration);
+            light.intensity = Mathf.Lerp(startIntensity, 0, (Time.time - startTime) / exploder.explodeDuration);
             yield return new WaitForEndOfFrame();
         }
 

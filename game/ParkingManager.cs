@@ -14,11 +14,11 @@ public class ParkingManager : MonoBehaviour {
 	bool _Move_People;
 
 	Rigidbody rig_Body;
-	int j = 1;
+	int _Passenger_Index = 1;
 
 	// Use this for initialization
 	void Start () {
-		j = 1;
+		_Passenger_Index = 1;
 		target = this.transform.parent.GetChild(0);
 	}
 	
@@ -83,19 +83,19 @@ public class ParkingManager : MonoBehaviour {
 		StopCoroutine ("Auto_Resume");
 	}
 		/// <summary>
-		/// Every 1.5 s the next passenger, 2 through 4, is shown. The call that would take j to 5
-		/// ends the mission instead, so it completes 6 seconds after parking.
+		/// Every 1.5 s the next passenger, 2 through 4, is shown. The call that would take
+		/// _Passenger_Index to 5 ends the mission instead, so it completes 6 seconds after parking.
 		/// </summary>
 		IEnumerator SetPeople(){
 		yield return new WaitForSeconds (1.5f);
-			j += 1;
-			if (j > 4) {
-			j = 0;
+			_Passenger_Index += 1;
+			if (_Passenger_Index > 4) {
+			_Passenger_Index = 0;
 				PlayerPrefs.SetString ("GameOver", "MissionCompleted");
 				SceneManager.LoadScene ("GameOver");
 			StopCoroutine ("SetPeople");
 		} else {
-			this.transform.parent.GetChild (j).gameObject.SetActive (true);
+			this.transform.parent.GetChild (_Passenger_Index).gameObject.SetActive (true);
 				StartCoroutine ("SetPeople");
 			}
 	}

@@ -4,9 +4,9 @@ using UnityEngine.UI;
 public class TrainManager : MonoBehaviour
 {
 
-    Scrollbar _Scrol;
-    Scrollbar _Scrol1;
-    AudioSource _Canvas;
+    Scrollbar _Speed_Scrol;
+    Scrollbar _Cam_Scrol;
+    AudioSource _Canvas_Audio;
 
     // Use this for initialization
     void Start()
@@ -14,9 +14,9 @@ public class TrainManager : MonoBehaviour
 
         // The train starts stopped on each load, whatever the slider shows.
         PlayerPrefs.SetFloat("Trainspeed", 0f);
-        _Scrol = GameObject.Find("Scrollbar").GetComponent<Scrollbar>();
-        _Scrol1 = GameObject.Find("Scrollbar (1)").GetComponent<Scrollbar>();
-        _Canvas = GameObject.Find("Canvas").GetComponent<AudioSource>();
+        _Speed_Scrol = GameObject.Find("Scrollbar").GetComponent<Scrollbar>();
+        _Cam_Scrol = GameObject.Find("Scrollbar (1)").GetComponent<Scrollbar>();
+        _Canvas_Audio = GameObject.Find("Canvas").GetComponent<AudioSource>();
 
     }
 
@@ -25,15 +25,15 @@ public class TrainManager : MonoBehaviour
     {
         // Slider 0..1 maps to speed 0..26 and pitch 0..1.5. A half slider gives speed 13 and pitch
         // 0.75.
-        PlayerPrefs.SetFloat("Trainspeed", _Scrol.value * 26);
-        _Canvas.pitch = _Scrol.value * 1.5f;
+        PlayerPrefs.SetFloat("Trainspeed", _Speed_Scrol.value * 26);
+        _Canvas_Audio.pitch = _Speed_Scrol.value * 1.5f;
 
     }
 
     public void _Scrol_Cam_Value_Change()
     {
         // Camera angle 0..360 degrees.
-        PlayerPrefs.SetFloat("side", _Scrol1.value * 360);
+        PlayerPrefs.SetFloat("side", _Cam_Scrol.value * 360);
 
 
     }
